@@ -56,7 +56,7 @@ namespace PatrullaAguila
         {
             // One slot per graph cell, e.g. 7*7*20 = 980.
             this.maxElements = (maxX * maxY * maxTemps);
-            this.taulaHeap = new NodeHeap[maxElements];
+            this.taulaHeap = new NodeHeap[maxElements + 1];
             this.hash = new int[maxX, maxY, maxTemps];
             this.elements = 1;
             this.maxX = maxX;
@@ -77,7 +77,6 @@ namespace PatrullaAguila
 
         public void afegir(NodeHeap node)
         {
-            // The full test allows one more node than the array holds.
             if (this.elements == (this.maxElements + 1))
             {
                 throw new Exception(
