@@ -18,5 +18,15 @@ namespace PatrullaAguila.Tests
                 Assert.All(cells, cell => Assert.True(cell.x >= 0 && cell.x < 7 && cell.y >= 0 && cell.y < 7));
             }
         }
+
+        [Fact]
+        public void MissingFileFailsAndIniciAndFiHaveNoCells()
+        {
+            Formacio formacions = new Formacio();
+
+            Assert.False(formacions.inicialitzarFormacions("no-hi-es.txt"));
+            Assert.Null(formacions.obtenir_posicions_formacio(TipusFormacio.Inici));
+            Assert.Null(formacions.obtenir_posicions_formacio(TipusFormacio.Fi));
+        }
     }
 }

@@ -43,5 +43,18 @@ namespace PatrullaAguila.Tests
                 Assert.Equal(formacions.obtenir_posicions_formacio(actual), posicions);
             }
         }
+
+        [Fact]
+        public void SameFormationPlansNoStepsAndTooFewStepsPlanNone()
+        {
+            Formacio formacions = new Formacio();
+            formacions.inicialitzarFormacions("formacions.txt");
+
+            Planificador planificador = new Planificador(7, 7, 20, formacions, new TipusDijkstra[7, 7, 20]);
+            Assert.Equal(0, planificador.planificarMoviments(TipusFormacio.Cunya, TipusFormacio.Cunya));
+
+            Planificador curt = new Planificador(7, 7, 3, formacions, new TipusDijkstra[7, 7, 3]);
+            Assert.Equal(-1, curt.planificarMoviments(TipusFormacio.Cunya, TipusFormacio.Mirlo));
+        }
     }
 }
