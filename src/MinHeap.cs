@@ -171,8 +171,8 @@ namespace PatrullaAguila
 
         public int consultarValor(Posicio pos)
         {
-            if (pos.x < 0 || pos.x > this.maxX || pos.y < 0 ||
-                pos.y > this.maxY || pos.z < 0 || pos.z > this.maxTemps)
+            if (pos.x < 0 || pos.x >= this.maxX || pos.y < 0 ||
+                pos.y >= this.maxY || pos.z < 0 || pos.z >= this.maxTemps)
             {
                 throw new Exception("Posicio inexistent en el Heap!");
             }
@@ -186,8 +186,8 @@ namespace PatrullaAguila
 
         public void canviarValor(Posicio pos, int nouValor)
         {
-            if (pos.x < 0 || pos.x > this.maxX || pos.y < 0 ||
-                pos.y > this.maxY || pos.z < 0 || pos.z > this.maxTemps)
+            if (pos.x < 0 || pos.x >= this.maxX || pos.y < 0 ||
+                pos.y >= this.maxY || pos.z < 0 || pos.z >= this.maxTemps)
             {
                 throw new Exception("Posicio inexistent en el Heap!");
             }
@@ -286,13 +286,13 @@ namespace PatrullaAguila
 
         /// <summary>
         /// Returns false and sets min to the smaller child when nouValor exceeds either child;
-        /// otherwise returns true and sets min to 0.
+        /// otherwise returns true and sets min to 0. A child outside the heap counts as no child.
         /// </summary>
         private bool valorMajorAFills(int index, int nouValor, out int min)
         {
             bool acabat = true;
-            int hijIzq = this.taulaHeap[index * 2].salts;
-            int hijDerecho = this.taulaHeap[index * 2 + 1].salts;
+            int hijIzq = (index * 2 < this.elements) ? this.taulaHeap[index * 2].salts : int.MaxValue;
+            int hijDerecho = (index * 2 + 1 < this.elements) ? this.taulaHeap[index * 2 + 1].salts : int.MaxValue;
             
             if((nouValor > hijIzq) || (nouValor > hijDerecho))
             {

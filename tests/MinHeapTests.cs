@@ -49,5 +49,28 @@ namespace PatrullaAguila.Tests
             Assert.Equal(darrer, heap.obtenirMesPetit().pos);
             Assert.Equal(1, heap.consultarValor(darrer));
         }
+
+        [Fact]
+        public void RaisedValueSinksOnlyAmongNodesInTheHeap()
+        {
+            // The root sinks to a leaf, which has no children to compare with.
+            MinHeap heap = new MinHeap(7, 1, 1);
+            for (int i = 0; i < 3; i++)
+            {
+                heap.afegir(Node(i, i + 1));
+            }
+            heap.canviarValor(Node(0, 0).pos, 10);
+            foreach (int esperat in new int[] { 2, 3, 10 })
+            {
+                Assert.Equal(esperat, heap.obtenirMesPetit().salts);
+                heap.esborrar();
+            }
+
+            // The root alone has no children at all.
+            MinHeap sol = new MinHeap(7, 1, 1);
+            sol.afegir(Node(3, 5));
+            sol.canviarValor(Node(3, 0).pos, 9);
+            Assert.Equal(Node(3, 9), sol.obtenirMesPetit());
+        }
     }
 }
