@@ -337,8 +337,9 @@ namespace PatrullaAguila
         /// <summary>
         /// Walks the predecessors back from desti to inici, marking each cell as occupied by
         /// numAvio, then reserves the target cell for all later steps so the plane stays there.
+        /// Returns false when the plane has nowhere to stand at some later step.
         /// </summary>
-        private void assignarCamiAect(Posicio inici, Posicio desti, int numAvio)
+        private bool assignarCamiAect(Posicio inici, Posicio desti, int numAvio)
         {
             // obtenim el camí fins arrivar
             // a la posicio x = valorX del final i y = valorY del final
@@ -371,10 +372,13 @@ namespace PatrullaAguila
                     ArrayList successors = new ArrayList();
                     // When a later plane already holds the target cell at step z, this plane is
                     // placed on the first free successor of the previous step instead.
-                    // successors[0] throws when there are none.
                     desti.z = z-1;
 
                     calcularSuccessors(desti,successors);
+                    if (successors.Count == 0)
+                    {
+                        return false;
+                    }
                     Posicio posicioSegura = (Posicio)successors[0];
                     ect[posicioSegura.x,posicioSegura.y,posicioSegura.z].avio = numAvio;
                 }
@@ -385,6 +389,7 @@ namespace PatrullaAguila
 
             }
             
+            return true;
         }
 
         /// <summary>
@@ -430,7 +435,10 @@ namespace PatrullaAguila
                 posFi.z = resultat;
 
                 // Assignem el camí minim a ect
-                assignarCamiAect(posIni,posFi,numAvio);
+                if (!assignarCamiAect(posIni,posFi,numAvio))
+                {
+                    return true;
+                }
 
                 // Mirem si aquest camí es major que
 		        // els camins de la resta d'avions

@@ -2,6 +2,7 @@ namespace PatrullaAguila.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.IO;
     using Xunit;
 
     public class PlanificadorTests
@@ -45,7 +46,7 @@ namespace PatrullaAguila.Tests
         }
 
         [Fact]
-        public void SameFormationPlansNoStepsAndTooFewStepsPlanNone()
+        public void SameFormationPlansNoStepsAndTooFewStepsOrABlockedTargetPlanNone()
         {
             Formacio formacions = new Formacio();
             formacions.inicialitzarFormacions("formacions.txt");
@@ -55,6 +56,22 @@ namespace PatrullaAguila.Tests
 
             Planificador curt = new Planificador(7, 7, 3, formacions, new TipusDijkstra[7, 7, 3]);
             Assert.Equal(-1, curt.planificarMoviments(TipusFormacio.Cunya, TipusFormacio.Mirlo));
+
+            // Poker, then Ascua with its planes in another order: a plane's target cell is crossed
+            // later by another plane while every cell beside it is taken.
+            string fitxer = Path.GetTempFileName();
+            string text = "Poker\n2 3\n2 2\n2 4\n3 2\n3 4\n3 3\n4 3\n";
+            for (int i = 0; i < 5; i++)
+            {
+                text += "Ascua\n3 2\n3 5\n3 4\n3 1\n3 0\n3 3\n3 6\n";
+            }
+            File.WriteAllText(fitxer, text);
+            Formacio reordenades = new Formacio();
+            reordenades.inicialitzarFormacions(fitxer);
+            File.Delete(fitxer);
+
+            Planificador bloquejat = new Planificador(7, 7, 20, reordenades, new TipusDijkstra[7, 7, 20]);
+            Assert.Equal(-1, bloquejat.planificarMoviments(TipusFormacio.Cunya, TipusFormacio.Ascua));
         }
     }
 }
