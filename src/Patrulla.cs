@@ -119,7 +119,10 @@ namespace PatrullaAguila
             }
             
             // Guardem la ultima formacio vàlida
-            this.formacioAnterior=this.formacioActual;
+            if (movimentsTotals != -1)
+            {
+                this.formacioAnterior=this.formacioActual;
+            }
 
             mut.ReleaseMutex();
 
