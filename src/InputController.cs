@@ -11,7 +11,7 @@ namespace PatrullaAguila
         public InputController(EventManager eventManager)
         {
             this.eventManager=eventManager;
-            this.eventManager.OnQuitEvent += new QuitEventHandler(this.Subscribe);
+            this.eventManager.OnQuitEvent += new QuitEventHandler(this.SetQuitFlag);
 
             // Key presses run on the thread inside Events.Poll, so a formation change blocks
             // polling until it finishes.
@@ -19,7 +19,7 @@ namespace PatrullaAguila
             Events.Quit += new QuitEventHandler(this.Quit);
         }
 
-        private void Subscribe(object eventManager, QuitEventArgs e)
+        private void SetQuitFlag(object eventManager, QuitEventArgs e)
         {
             this.quitFlag = true;
         }
