@@ -37,7 +37,7 @@ namespace PatrullaAguila
                 formacions.obtenir_posicions_formacio(actual);
 
             // Inicialitzem l'estructura ect
-            inicialitzarETC();
+            inicialitzarEct();
         
             bool resolt = false;
             int i = 0;
@@ -62,7 +62,7 @@ namespace PatrullaAguila
         
         // Inicialitza l'element matricial 
         // ect que conté els valors de l'algoritme Dijkstra
-        public void inicialitzarETC()
+        public void inicialitzarEct()
         {
             for(int i=0;i<this.maxX;i++)
                 for(int j=0;j<this.maxY;j++)
