@@ -305,10 +305,7 @@ namespace PatrullaAguila
 		    {
                 if (ect[successor.x,successor.y,successor.z].pendent != numAvio)
     	        {
-                    Posicio posHeapDesti;
-                    posHeapDesti = 
-                        assignar_posicio(successor.x,successor.y,successor.z);
-                    int valorHeap = heap.consultarValor(posHeapDesti);
+                    int valorHeap = heap.consultarValor(successor);
 
 		            // Relaxation: a route through posActual is shorter; record the predecessor for
 		            // backtracking.
@@ -316,7 +313,7 @@ namespace PatrullaAguila
 		            {
 			            //Canviar el valor de l'heap per l'anterior a l'element
 			            //igualar els valors de l'heap per ferlos balancejar
-        			    heap.canviarValor(posHeapDesti, valorPila + 1);
+        			    heap.canviarValor(successor, valorPila + 1);
                         ect[successor.x,successor.y,successor.z].nodeAnterior = 
                             posActual;
 
