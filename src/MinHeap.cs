@@ -215,7 +215,7 @@ namespace PatrullaAguila
                 bool ordenarHaciaAbaix = false;
 
                 // Comprovem que el node te fills
-                if ((((int)index * 2) + 1) < this.elements)
+                if (((index * 2) + 1) < this.elements)
                 {
                     if ((this.taulaHeap[index * 2].salts <= nouValor) ||
                         (this.taulaHeap[(index * 2) + 1].salts <= nouValor))
