@@ -130,7 +130,7 @@ namespace PatrullaAguila
 
         /// <summary>
         /// Linear scan of the time slice for the cell holding plane avio. When not found, coord
-        /// ends as (7,0), outside the grid, and false is returned.
+        /// ends as (maxX,0), outside the grid, and false is returned.
         /// </summary>
         public bool posicioAvio(TipusDijkstra [,,] ect, int temps, int avio,out TipusCoordenada coord)
         {
@@ -138,7 +138,7 @@ namespace PatrullaAguila
             bool trobat = false;
             int i = 0;
             int j = 0;
-            while (! trobat && i<7)
+            while (! trobat && i<this.maxX)
             {
                 if (ect[i,j,temps].avio == avio)
                 {
@@ -147,7 +147,7 @@ namespace PatrullaAguila
                 else
                 {
                     j++;
-                    if(j == 7)
+                    if(j == this.maxY)
                     {
                         i++;
                         j = 0;
