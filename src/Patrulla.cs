@@ -98,8 +98,6 @@ namespace PatrullaAguila
             int movimentsTotals = planificador.planificarMoviments(formacioAnterior,
                                                             formacioActual);
 
-            TipusCoordenada coord;
-
             // Comencem a mostrar el camí calculat anteriorment
             
             // Movements ordenats per temps
@@ -110,8 +108,7 @@ namespace PatrullaAguila
                 //obtenim les posicions de cada avio en el temps i
                 for (int j=0;j<7;j++)
                 {
-                    posicioAvio(ect,i,j,out coord);
-                    posAvions[j]=coord;
+                    posicioAvio(ect,i,j,out posAvions[j]);
                 }
                 // The delay comes before drawing, so 750 ms pass before even the first frame.
                 System.Threading.Thread.Sleep(750);          
